@@ -1031,10 +1031,7 @@ namespace WindowsApplication2
         private void LoadRegistry()
         {
             int i;
-            RegistryKey key = Registry.CurrentUser.OpenSubKey("Software\\Homework");
-
-            if (key == null)
-                return;
+            RegistryKey key = Registry.CurrentUser.CreateSubKey("Software\\Homework");
 
             object obj = key.GetValue("Voice");
             // The saved index is trusted only if it is within the voices listed at load, so this
@@ -1064,8 +1061,7 @@ namespace WindowsApplication2
                     txtTestsParams[j].Text = aParams[j];
             }
 
-            // Empty story path defaults to story.txt beside the executable; this runs only when a
-            // registry key exists.
+            // Empty story path defaults to story.txt beside the executable, on a first run too.
             if (cfgStoryFile.Text.Length == 0)
                 cfgStoryFile.Text = new FileInfo(Assembly.GetExecutingAssembly().Location).DirectoryName + "\\story.txt";
 
@@ -1086,8 +1082,7 @@ namespace WindowsApplication2
 
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Creates the key on first close, so LoadRegistry's early return only happens before
-            // any session was saved.
+            // Creates the key if it is missing.
             RegistryKey rs = Registry.CurrentUser.OpenSubKey("Software",true).CreateSubKey("Homework");
             rs.SetValue("Voice", cfgVoiceList.SelectedIndex.ToString());
             rs.SetValue("Volume", cfgVolume.Value.ToString());
@@ -1266,6 +1261,21 @@ namespace WindowsApplication2
                     lstErrors.Items.Add((ListViewItem)item.Clone());
             }
 
+            statTotal.Text = lstHistory.Items.Count.ToString();
+            statErrors.Text = lstErrors.Items.Count.ToString();
+            if (lstHistory.Items.Count > 0)
+            {
+                // Integer seconds per answered problem over the whole session, including time on
+                // the open problem; e.g. 95 s over 10 items shows 9.
+                int avg = (int)DateTime.Now.Subtract(timeStart).TotalSeconds / lstHistory.Items.Count;
+                statAvg.Text = avg.ToString();
+
+                // Percent correct, rounded up by the integer division of errors: 3 errors in 7
+                // gives 100 - 42 = 58.
+                avg = 100 - (lstErrors.Items.Count * 100) / lstHistory.Items.Count;
+                statRatio.Text = avg.ToString();
+            }
+
             // Each type appears in problemTypes once per ratio point, so the draw is weighted:
             // with ratios 20 and 10, a type is picked with odds 20/30 and 10/30. An empty pool
             // (every type unchecked or every ratio zero or below) makes problemTypes[nextIndex]
@@ -1288,20 +1298,6 @@ namespace WindowsApplication2
                 m_Voice.Speak(curProblem.speek(), SpeechLib.SpeechVoiceSpeakFlags.SVSFlagsAsync);
 
             txtAnswer.Text = "";
-            statTotal.Text = lstHistory.Items.Count.ToString();
-            statErrors.Text = lstErrors.Items.Count.ToString();
-            if (lstHistory.Items.Count > 0)
-            {
-                // Integer seconds per answered problem over the whole session, including time on
-                // the open problem; e.g. 95 s over 10 items shows 9.
-                int avg = (int)DateTime.Now.Subtract(timeStart).TotalSeconds / lstHistory.Items.Count;
-                statAvg.Text = avg.ToString();
-
-                // Percent correct, rounded up by the integer division of errors: 3 errors in 7
-                // gives 100 - 42 = 58.
-                avg = 100 - (lstErrors.Items.Count * 100) / lstHistory.Items.Count;
-                statRatio.Text = avg.ToString();
-            }
         }
 
         private void lstErrors_MouseUp(object sender, MouseEventArgs e)
@@ -1320,10 +1316,10 @@ namespace WindowsApplication2
             {
                 Problem sp = (Problem)item.Tag;
                 // The test is a substring match on the whole exclusion string, so a word contained
-                // in an already excluded word is not added again. The stored text is the spoken
-                // form, separated by ';'.
+                // in an already excluded word is not added again. The stored text is the word
+                // itself, separated by ';'.
                 if (sp is SpellProblem && exclusionWords.IndexOf(sp.solution) < 0)
-                    exclusionWords += ";" + sp.speek();
+                    exclusionWords += ";" + sp.solution;
             }
         }
 
