@@ -10,6 +10,17 @@ namespace Homework.Tests
 {
     public class JobTests : Ui
     {
+        // Starts a test of spelling alone, with the example sentence spoken.
+        TestForm StartSpelling(string story)
+        {
+            TestForm form = Open();
+            Only(form, "cfgIfSpell");
+            Get<CheckBox>(form, "cfgSentence").Checked = true;
+            Get<TextBox>(form, "cfgStoryFile").Text = TempStory(story);
+            Get<Button>(form, "btnStart").PerformClick();
+            return form;
+        }
+
         [Fact]
         public void StartListsVoicesAndPosesDefaultStoryWordsAmongArithmetic()
         {
@@ -66,11 +77,7 @@ namespace Homework.Tests
         [Fact]
         public void SpellingTestRepeatsMissedWordAndStopsWithEveryAnswerInStats()
         {
-            TestForm form = Open();
-            Only(form, "cfgIfSpell");
-            Get<CheckBox>(form, "cfgSentence").Checked = true;
-            Get<TextBox>(form, "cfgStoryFile").Text = TempStory("Seven green frogs sang. Frogs swim");
-            Get<Button>(form, "btnStart").PerformClick();
+            TestForm form = StartSpelling("Seven green frogs sang. Frogs swim");
             Assert.Contains(". like.  ", spoken.ToString());
 
             string missed = Current(form).solution;
@@ -109,11 +116,7 @@ namespace Homework.Tests
         [Fact]
         public void ErrorListExcludesAndSoundsMissedWord()
         {
-            TestForm form = Open();
-            Only(form, "cfgIfSpell");
-            Get<CheckBox>(form, "cfgSentence").Checked = true;
-            Get<TextBox>(form, "cfgStoryFile").Text = TempStory("Little brown rabbit jumped fence.");
-            Get<Button>(form, "btnStart").PerformClick();
+            TestForm form = StartSpelling("Little brown rabbit jumped fence.");
             string word = Current(form).solution;
             Answer(form, "x");
             Get<Button>(form, "btnStop").PerformClick();
