@@ -98,6 +98,34 @@ namespace Homework.Tests
         }
 
         [Fact]
+        public void SpellingLeavesThePoolOnceEveryWordIsDone()
+        {
+            TestForm form = StartSpelling("Purple dragons.");
+            Get<Button>(form, "btnStop").PerformClick();
+            Get<CheckBox>(form, "cfgIfAdd").Checked = true;
+            Get<Button>(form, "btnStart").PerformClick();
+            int words = 0;
+            for (int i = 0; i < 60; i++)
+            {
+                words += Current(form) is SpellProblem ? 1 : 0;
+                Answer(form, Current(form).solution);
+            }
+            Assert.Equal(2, words);
+            Assert.Empty(Get<ListView>(form, "lstErrors").Items);
+            Assert.True(Get<Button>(form, "btnNext").Enabled);
+
+            // Spelling alone stops by itself whatever the ratio box holds.
+            Get<Button>(form, "btnStop").PerformClick();
+            Only(form, "cfgIfSpell");
+            Get<TextBox>(form, "cfgSpellRatio").Text = "lots";
+            Get<Button>(form, "btnStart").PerformClick();
+            Answer(form, Current(form).solution);
+            Answer(form, Current(form).solution);
+            Assert.False(Get<Button>(form, "btnNext").Enabled);
+            Assert.Equal("2", Text(form, "statTotal"));
+        }
+
+        [Fact]
         public void StatsShowTotalErrorsAverageAndRatio()
         {
             TestForm form = Open();

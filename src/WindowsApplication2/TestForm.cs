@@ -1283,11 +1283,17 @@ namespace WindowsApplication2
             int nextIndex = Problem.rand.Next(0, problemTypes.Count);
             curProblem = (Problem)Activator.CreateInstance(problemTypes[nextIndex]);
 
-            // stop the test once all spelling words have been tried
-            if (curProblem.err != 0 && curProblem is SpellProblem && problemTypes.Count == short.Parse(cfgSpellRatio.Text))
+            // Once every spelling word is done, spelling leaves the pool for the rest of the test:
+            // the test stops if no other type is left, else it goes on with the others.
+            if (curProblem.err != 0 && curProblem is SpellProblem)
             {
-                btnStop_Click(null, null);
-                return;
+                problemTypes.RemoveAll(t => t == typeof(SpellProblem));
+                if (problemTypes.Count == 0)
+                {
+                    btnStop_Click(null, null);
+                    return;
+                }
+                curProblem = (Problem)Activator.CreateInstance(problemTypes[Problem.rand.Next(0, problemTypes.Count)]);
             }
 
             ProblemDef.Text = curProblem.show();
