@@ -201,6 +201,13 @@ namespace Homework.Tests
                 Find<Button>(dlg, b => b.Text == "Cancel").PerformClick();
             });
             Assert.Equal("alpha;delta", Get<string>(form, "exclusionWords"));
+
+            WithModal(exclusions.PerformClick, dlg =>
+            {
+                ((ListBox)dlg.Controls["lstExclusions"]).Items.Clear();
+                Raise(dlg, "ProcessDialogKey", Keys.Escape);
+            });
+            Assert.Equal("alpha;delta", Get<string>(form, "exclusionWords"));
         }
 
         [Fact]

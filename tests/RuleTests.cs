@@ -51,6 +51,17 @@ namespace Homework.Tests
                 Assert.Equal(string.Format("{0,3} / {1,3} = ", div.n1, div.n2), div.show());
                 AssertAnswer(div);
             }
+
+            // A blank maximum and a zero division minimum still give valid problems.
+            AdditionProblem.init("1", "");
+            SubstractionProblem.init("1", "");
+            MultiplicationProblem.init("1", "");
+            Assert.Equal("1 + 0", new AdditionProblem().speek());
+            Assert.Equal("2 minus 1", new SubstractionProblem().speek());
+            Assert.Equal("1 times 1", new MultiplicationProblem().speek());
+            DivisionProblem.init("0", "10");
+            for (int i = 0; i < 300; i++)
+                Assert.InRange(new DivisionProblem().n2, 1, 9);
         }
 
         static List<SpellProblem> AskAll()
@@ -83,7 +94,7 @@ namespace Homework.Tests
             SpellProblem second = new SpellProblem();
             Assert.True(second.check(second.solution.ToLower()));
             List<SpellProblem> rest = AskAll();
-            Assert.Equal(first.solution, rest.Single().solution);
+            Assert.Equal(new[] { "Apples", "pears" }, rest.Append(second).Select(p => p.solution).OrderBy(w => w));
             Assert.Equal(". " + first.solution, first.speek());
         }
 

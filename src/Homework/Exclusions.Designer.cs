@@ -80,7 +80,7 @@ namespace Homework
             this.AcceptButton = this.button2;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.CancelButton = this.button2;
+            this.CancelButton = this.button3;
             this.ClientSize = new System.Drawing.Size(238, 273);
             this.Controls.Add(this.button3);
             this.Controls.Add(this.button2);

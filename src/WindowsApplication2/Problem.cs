@@ -77,6 +77,8 @@ namespace WindowsApplication2
             // the default.
             int.TryParse(mn, out min);
             int.TryParse(mx, out max);
+            // A maximum above the minimum keeps both Next calls below on a valid range.
+            max = Math.Max(min + 1, max);
         }
 
         public AdditionProblem()
@@ -99,9 +101,10 @@ namespace WindowsApplication2
         {
             int.TryParse(mn, out min);
             int.TryParse(mx, out max);
-            // A minimum of at least 2 keeps n1 - 1 no lower than 1, so the Next call below always
-            // gets a valid range.
+            // A minimum of at least 2 keeps n1 - 1 no lower than 1, and a maximum no lower than
+            // the minimum, so the Next calls below always get a valid range.
             min = Math.Max(2, min);
+            max = Math.Max(min, max);
         }
 
         public SubstractionProblem()
@@ -128,6 +131,7 @@ namespace WindowsApplication2
         {
             int.TryParse(mn, out min);
             int.TryParse(mx, out max);
+            max = Math.Max(min, max);
         }
 
         public MultiplicationProblem()
@@ -153,6 +157,9 @@ namespace WindowsApplication2
         {
             int.TryParse(mn, out min);
             int.TryParse(mx, out max);
+            // A minimum of at least 1 keeps the divisor from being zero.
+            min = Math.Max(1, min);
+            max = Math.Max(min, max);
         }
 
         public DivisionProblem()
@@ -228,7 +235,7 @@ namespace WindowsApplication2
                 err = 1;
             else
             {
-                int i = Problem.rand.Next(0, TestSet.Count - 1);
+                int i = Problem.rand.Next(0, TestSet.Count);
                 solution = TestSet[i];
                 // A word is removed once asked, so it comes back only if it is missed.
                 TestSet.RemoveAt(i);

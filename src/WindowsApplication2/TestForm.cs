@@ -1078,6 +1078,7 @@ namespace WindowsApplication2
                         chkTestsAllow[j].Checked = b;
                 }
             }
+            key.Close();
         }
 
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
@@ -1097,6 +1098,7 @@ namespace WindowsApplication2
                 b.Append(c.Checked).Append(';');
             rs.SetValue("checks", b.ToString());
             rs.SetValue("exclusions", exclusionWords);
+            rs.Close();
         }
 
         private void Form1_Load(object sender, EventArgs e)
