@@ -21,7 +21,7 @@ namespace Homework
             lstExclusions.Items.AddRange(exl.Split(new char[]{ ';'}, StringSplitOptions.RemoveEmptyEntries));
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void btnOk_Click(object sender, EventArgs e)
         {
             List<string> words = new List<string>();
             foreach (object o in lstExclusions.Items)
@@ -32,7 +32,7 @@ namespace Homework
             this.Close();
         }
 
-        private void button3_Click(object sender, EventArgs e)
+        private void btnCancel_Click(object sender, EventArgs e)
         {
             this.Close();
         }
@@ -43,7 +43,7 @@ namespace Homework
                 lstExclusions.Items.Remove(lstExclusions.SelectedItem);
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnAdd_Click(object sender, EventArgs e)
         {
             ListBox.SelectedObjectCollection sel = this.lstExclusions.SelectedItems;
             // Items go from last to first because each removal changes the live SelectedItems
