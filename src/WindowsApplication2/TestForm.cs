@@ -85,7 +85,7 @@ namespace WindowsApplication2
         private Button btnExcl;
         private System.Windows.Forms.ToolStripMenuItem menuItemSound;
         private CheckBox cfgSentence;
-        private TabPage tabPage1;
+        private TabPage tabAbout;
         private System.Windows.Forms.WebBrowser AboutBrowser;
 
         protected override void Dispose(bool disposing)
@@ -177,7 +177,7 @@ namespace WindowsApplication2
             this.label3 = new System.Windows.Forms.Label();
             this.cfgVoiceList = new System.Windows.Forms.ComboBox();
             this.label2 = new System.Windows.Forms.Label();
-            this.tabPage1 = new System.Windows.Forms.TabPage();
+            this.tabAbout = new System.Windows.Forms.TabPage();
             this.AboutBrowser = new System.Windows.Forms.WebBrowser();
             this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
@@ -196,7 +196,7 @@ namespace WindowsApplication2
             this.tabCfg.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.cfgRate)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.cfgVolume)).BeginInit();
-            this.tabPage1.SuspendLayout();
+            this.tabAbout.SuspendLayout();
             this.menuExcludeWord.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -256,7 +256,7 @@ namespace WindowsApplication2
             this.btnStart.TabIndex = 2;
             this.btnStart.Text = "Start";
             this.btnStart.UseVisualStyleBackColor = true;
-            this.btnStart.Click += new System.EventHandler(this.splStart_Click);
+            this.btnStart.Click += new System.EventHandler(this.btnStart_Click);
             // 
             // ProblemDef
             // 
@@ -283,7 +283,7 @@ namespace WindowsApplication2
             this.tabControl.Controls.Add(this.tabHist);
             this.tabControl.Controls.Add(this.tabStat);
             this.tabControl.Controls.Add(this.tabCfg);
-            this.tabControl.Controls.Add(this.tabPage1);
+            this.tabControl.Controls.Add(this.tabAbout);
             this.tabControl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tabControl.Location = new System.Drawing.Point(0, 0);
             this.tabControl.Margin = new System.Windows.Forms.Padding(6);
@@ -917,15 +917,15 @@ namespace WindowsApplication2
             this.label2.TabIndex = 0;
             this.label2.Text = "Voice";
             // 
-            // tabPage1
+            // tabAbout
             // 
-            this.tabPage1.Controls.Add(this.AboutBrowser);
-            this.tabPage1.Location = new System.Drawing.Point(4, 33);
-            this.tabPage1.Name = "tabPage1";
-            this.tabPage1.Size = new System.Drawing.Size(808, 292);
-            this.tabPage1.TabIndex = 4;
-            this.tabPage1.Text = "About";
-            this.tabPage1.UseVisualStyleBackColor = true;
+            this.tabAbout.Controls.Add(this.AboutBrowser);
+            this.tabAbout.Location = new System.Drawing.Point(4, 33);
+            this.tabAbout.Name = "tabAbout";
+            this.tabAbout.Size = new System.Drawing.Size(808, 292);
+            this.tabAbout.TabIndex = 4;
+            this.tabAbout.Text = "About";
+            this.tabAbout.UseVisualStyleBackColor = true;
             // 
             // AboutBrowser
             // 
@@ -975,8 +975,8 @@ namespace WindowsApplication2
             this.Margin = new System.Windows.Forms.Padding(6);
             this.Name = "TestForm";
             this.Text = "Homework";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.TestForm_FormClosing);
+            this.Load += new System.EventHandler(this.TestForm_Load);
             this.splitContainer1.Panel1.ResumeLayout(false);
             this.splitContainer1.Panel1.PerformLayout();
             this.splitContainer1.Panel2.ResumeLayout(false);
@@ -992,7 +992,7 @@ namespace WindowsApplication2
             this.tabCfg.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.cfgRate)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.cfgVolume)).EndInit();
-            this.tabPage1.ResumeLayout(false);
+            this.tabAbout.ResumeLayout(false);
             this.menuExcludeWord.ResumeLayout(false);
             this.ResumeLayout(false);
 
@@ -1081,7 +1081,7 @@ namespace WindowsApplication2
             key.Close();
         }
 
-        private void Form1_FormClosing(object sender, FormClosingEventArgs e)
+        private void TestForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Creates the key if it is missing.
             RegistryKey rs = Registry.CurrentUser.OpenSubKey("Software",true).CreateSubKey("Homework");
@@ -1101,7 +1101,7 @@ namespace WindowsApplication2
             rs.Close();
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void TestForm_Load(object sender, EventArgs e)
         {
             foreach (SpeechLib.SpObjectToken voice in m_Voice.GetVoices("", ""))
             {
@@ -1179,7 +1179,7 @@ namespace WindowsApplication2
                 problemTypes.Add(tp);
         }
 
-        private void splStart_Click(object sender, EventArgs e)
+        private void btnStart_Click(object sender, EventArgs e)
         {
             // All loaders run before any session state changes, so a bad entry leaves the previous
             // history intact and returns to the Config tab.
